@@ -1,0 +1,43 @@
+using System.Management.Automation;
+using System.Net;
+
+namespace Evmeto.WebAutomation.Commands.WebBrowser
+{
+    /// <summary>
+    /// Without Name, writes all cookies of each browser; with Name, writes the match or nothing.
+    /// </summary>
+    [Cmdlet(VerbsCommon.Get, "WebCookie")]
+    [OutputType(typeof(Cookie))]
+    public class GetWebCookieCommand : Cmdlet
+    {
+        [Parameter(Mandatory = false, Position = 0, ValueFromPipeline = true)]
+        public IWebBrowser[] InputObject { get; set; }
+
+        [Parameter(Mandatory = false, Position = 1)]
+        [ValidateNotNullOrEmpty]
+        public string Name { get; set; }
+
+        protected override void ProcessRecord()
+        {
+            // InputObject is optional yet iterated directly, so it must be bound for this loop to
+            // run.
+            foreach (var element in InputObject)
+            {
+                if (string.IsNullOrEmpty(Name))
+                {
+                    var cookies = element.ListCookies();
+
+                    WriteObject(cookies, true);
+                }
+                else
+                {
+                    Cookie cookie = element.GetCookie(Name);
+                    if (cookie != null)
+                    {
+                        WriteObject(cookie);
+                    }
+                }
+            }
+        }
+    }
+}
