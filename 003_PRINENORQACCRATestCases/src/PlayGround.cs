@@ -9,10 +9,7 @@ namespace PRINENOR.QA.CCRA.TestCases
 {
     public class PlayGround
     {
-        /// <summary>
-        /// The TestCase arguments do not match any parameter of the method.
-        /// </summary>
-        [TestCase("AddRefDetails_CareIndicatedDate","Ability to add Referral Details - Care Indicated Date")]
+        [TestCase(TestName = "AddRefDetails_CareIndicatedDate", Description = "Ability to add Referral Details - Care Indicated Date")]
         public void AddRefDetails_CareIndicatedDate()
         {
             SharedTestMethods.LoginAsVACCStaffMember();

@@ -15,6 +15,7 @@ namespace Evmeto.WebAutomation.Core
     using OpenQA.Selenium.Support.Extensions;
 
     using Cookie = System.Net.Cookie;
+    using IWebElement = Evmeto.WebAutomation.IWebElement;
 
     /// <summary>
     /// Class WebBrowser.

@@ -10,15 +10,16 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
     public class PageHome : PageGlobalElements
     {
         /// <summary>
-        /// Static and mutable, so one change affects every test in the same run.
+        /// Static and mutable, so one change affects every test in the same run. The HomeURL run
+        /// settings parameter (ccra.runsettings) points it at another server.
         /// </summary>
-        public static string HomeURL = "http://203.0.113.10/HSRM/csp/system.Home.cls#/Component/SSUserLogon";
+        public static string HomeURL = NUnit.Framework.TestContext.Parameters.Get("HomeURL", "http://203.0.113.10/HSRM/csp/system.Home.cls#/Component/SSUserLogon");
 
         public PageHome(IWebDriver browser)
         {
             // Stores the driver in the base-class field, unlike the other pages, which keep a
             // private copy.
-            this.driver = browser;
+            this._driver = browser;
             this.Equals(browser);
             PageFactory.InitElements(browser, this);
         }
