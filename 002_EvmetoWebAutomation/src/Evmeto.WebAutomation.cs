@@ -766,7 +766,7 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
         protected override void ProcessWebBrowser(IWebBrowser webBrowser)
         {
-            webBrowser.ExecuteScript(Script, Arguments);
+            webBrowser.ExecuteScript(Script, Arguments?.Select(a => a is PSObject psObject ? psObject.BaseObject : a).ToArray());
         }
     }
 }
@@ -1001,6 +1001,11 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
         protected override void ProcessRecord()
         {
             this.InputObject.SendKeysToAlert(Keys);
+
+            if (this.PassThru)
+            {
+                this.WriteObject(this.InputObject);
+            }
         }
     }
 }
@@ -1172,7 +1177,7 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
                     return;
                     
                 case "Frame":
-                    object frame = Frame;
+                    object frame = Frame is PSObject psObject ? psObject.BaseObject : Frame;
                     if (frame is int)
                     {
                         var index = (int)frame;

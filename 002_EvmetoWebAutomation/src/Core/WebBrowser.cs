@@ -105,8 +105,10 @@ namespace Evmeto.WebAutomation.Core
             {
                 // The Selenium cookie is built from Name, Value, Domain, Path and Expires only;
                 // other System.Net.Cookie fields such as Secure or HttpOnly are not carried over.
+                // Expires of DateTime.MinValue (unset) gives a session cookie, with no expiry.
                 var internalCookie = new OpenQA.Selenium.Cookie(
-                    cookie.Name, cookie.Value, cookie.Domain, cookie.Path, cookie.Expires);
+                    cookie.Name, cookie.Value, cookie.Domain, cookie.Path,
+                    cookie.Expires == DateTime.MinValue ? (DateTime?)null : cookie.Expires);
                 _webDriver.Manage().Cookies.AddCookie(internalCookie);
             }
             catch (WebDriverException ex)
@@ -125,8 +127,9 @@ namespace Evmeto.WebAutomation.Core
             try
             {
                 // Quit ends the whole driver session, while CloseWebPage closes only the current
-                // window. IsClosed is left unchanged here, so later calls still reach the driver.
+                // window.
                 _webDriver.Quit();
+                IsClosed = true;
             }
             catch (WebDriverException ex)
             {
@@ -209,7 +212,8 @@ namespace Evmeto.WebAutomation.Core
 
             try
             {
-                WebDriverExtensions.ExecuteJavaScript(_webDriver, script, arguments);
+                WebDriverExtensions.ExecuteJavaScript(_webDriver, script,
+                    arguments?.Select(a => a is WebElement webElement ? webElement.InternalElement : a).ToArray());
             }
             catch (WebDriverException ex)
             {

@@ -3,7 +3,7 @@ using System.Management.Automation;
 namespace Evmeto.WebAutomation.Commands.WebBrowser
 {
     /// <summary>
-    /// Closes each browser; with PassThru the closed browser is still written out.
+    /// Closes the current window of each browser; with PassThru the browser is written out.
     /// </summary>
     [Cmdlet(VerbsCommon.Close, "WebPage")]
     [OutputType(typeof(IWebBrowser))]
@@ -19,7 +19,7 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
         {
             foreach (var element in InputObject)
             {
-                element.Close();
+                element.CloseWebPage();
 
                 if (PassThru)
                 {
