@@ -90,8 +90,9 @@ namespace Google_Search
                                 break;
                         }
                     }
-                    // Now check if we get all required parameters or not
-                    if (argNeeded != 2)
+                    // Now check if we get all required parameters or not; the same option twice
+                    // also counts two, so both values must be set
+                    if (argNeeded != 2 || browser == null || searchKeyword == null)
                     {
                         error = true;
                     }

@@ -817,7 +817,16 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
             if (this.Url != null)
             {
-                webBrowser.NavigateTo(this.Url);
+                try
+                {
+                    webBrowser.NavigateTo(this.Url);
+                }
+                catch
+                {
+                    // The browser is not handed back, so it is closed here rather than left running.
+                    webBrowser.Dispose();
+                    throw;
+                }
             }
 
             WriteObject(webBrowser);

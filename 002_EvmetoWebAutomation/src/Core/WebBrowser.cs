@@ -66,7 +66,7 @@ namespace Evmeto.WebAutomation.Core
         public void Dispose()
         {
             // Quits the driver and marks the instance closed; GC.SuppressFinalize then stops the
-            // finalizer from quitting it a second time.
+            // finalizer from running.
             Dispose(true);
 
             GC.SuppressFinalize(this);
@@ -739,9 +739,12 @@ namespace Evmeto.WebAutomation.Core
                 return;
             }
 
-            // Called from the finalizer too, where the driver object may already be finalized; an
-            // exception from Quit leaves IsClosed false.
-            _webDriver.Quit();
+            // The driver is a managed object, so it is quit only on Dispose; from the finalizer it
+            // may already be finalized, and an exception there would end the process.
+            if (disposing)
+            {
+                _webDriver.Quit();
+            }
 
             IsClosed = true;
         }
@@ -789,8 +792,8 @@ namespace Evmeto.WebAutomation.Core
         /// </summary>
         ~WebBrowser()
         {
-            // Runs only when Dispose was not called, so an abandoned browser still has its driver
-            // session quit.
+            // Runs only when Dispose was not called; it marks the browser closed without touching
+            // the driver.
             Dispose(false);
         }
 

@@ -21,7 +21,7 @@ namespace Evmeto.WebAutomation.Core
         /// </summary>
         public WebElement(IWebBrowser webBrowser, OpenQA.Selenium.IWebElement webElement)
         {
-            Browser = webBrowser ?? throw new ArgumentException("webBrowser");
+            Browser = webBrowser ?? throw new ArgumentNullException("webBrowser");
             InternalElement = webElement ?? throw new ArgumentNullException("webElement");
         }
 

@@ -10,7 +10,7 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
     [OutputType(typeof(Cookie))]
     public class GetWebCookieCommand : Cmdlet
     {
-        [Parameter(Mandatory = false, Position = 0, ValueFromPipeline = true)]
+        [Parameter(Mandatory = true, Position = 0, ValueFromPipeline = true)]
         public IWebBrowser[] InputObject { get; set; }
 
         [Parameter(Mandatory = false, Position = 1)]
@@ -19,8 +19,6 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
         protected override void ProcessRecord()
         {
-            // InputObject is optional yet iterated directly, so it must be bound for this loop to
-            // run.
             foreach (var element in InputObject)
             {
                 if (string.IsNullOrEmpty(Name))

@@ -10,7 +10,7 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
     [OutputType(typeof(string))]
     public class ReadWebAlertTextCommand : Cmdlet
     {
-        [Parameter(Mandatory = false, Position = 0, ValueFromPipeline = true)]
+        [Parameter(Mandatory = true, Position = 0, ValueFromPipeline = true)]
         public IWebBrowser[] InputObject { get; set; }
 
         protected override void ProcessRecord()
