@@ -7,8 +7,8 @@ using PRINENOR.QA.CCRA.TestCases.Pages;
 namespace PRINENOR.QA.CCRA.TestCases
 {
     /// <summary>
-    /// Each test logs in with its own browser and must reach LogoutAndExit, or the driver stays
-    /// open.
+    /// Each test logs in with its own browser and closes it in LogoutAndExit; a test that fails
+    /// before has its browser closed after it.
     /// </summary>
     public class PatientInfo
     {
@@ -116,6 +116,20 @@ namespace PRINENOR.QA.CCRA.TestCases
             pagePatientDetails.buttonPreauthorizaton.Click();
             var pagePreauthorizationList = new PagePreauthorizationList(SharedTestMethods.Driver);
             Assert.IsTrue(pagePreauthorizationList.pageNamePreauthorization.Displayed);
+            SharedTestMethods.LogoutAndExit();
+        }
+
+
+        [Test]
+        public void AbilityToFind_PatientsWithSameLastName()
+        {
+            SharedTestMethods.LoginAsVACCStaffMember();
+            var pagePatientSearch = new PagePatientSearch(SharedTestMethods.Driver);
+            pagePatientSearch.inputLastName.SendKeys("HSRMPATIENT");
+            pagePatientSearch.btnFind.Click();
+            var pagePatientList = new PagePatientList(SharedTestMethods.Driver);
+            Assert.IsTrue(pagePatientList.patientWithSameLN_1.Displayed);
+            Assert.IsTrue(pagePatientList.patientWithSameLN_2.Displayed);
             SharedTestMethods.LogoutAndExit();
         }
     }

@@ -151,9 +151,9 @@ namespace PRINENOR.QA.CCRA.TestCases
             pageReferralList.NavigateToReferralDetailsStatusInitial();
             Assert.IsTrue(pageReferralDetails.moduleInsDetails.Displayed);
             pageReferralDetails.ClearFieldPayor();
-            // No wait follows this update, so the logout starts straight away and can run before
-            // the save finishes.
+            // The wait lets the save finish before the logout starts.
             pageReferralDetails.btnUpdate_RefDetPage.Click();
+            Thread.Sleep(2000);
 
             SharedTestMethods.LogoutAndExit();
         }
@@ -212,6 +212,7 @@ namespace PRINENOR.QA.CCRA.TestCases
             Assert.IsTrue(pageReferralDetails.moduleReferralDetails.Displayed);
             pageReferralDetails.ClearFieldLevelOfCare();
             pageReferralDetails.btnUpdate_RefDetPage.Click();
+            Thread.Sleep(2000);
             SharedTestMethods.LogoutAndExit();
         }
 
@@ -282,10 +283,9 @@ namespace PRINENOR.QA.CCRA.TestCases
         public void AddReferralDetails_DocumentingInformation()
         {
             SharedTestMethods.LoginAsVACCStaffMember();           
-            var pageReferralList = new PageReferralList(SharedTestMethods.Driver);
-            Assert.IsTrue(pageReferralList.pageNameRefList.Displayed);
-            var pageHome = new PageHome(SharedTestMethods.Driver);
             var pagePatientSearch = new PagePatientSearch(SharedTestMethods.Driver);
+            Assert.IsTrue(pagePatientSearch.pageNamePatientSearch.Displayed);
+            var pageHome = new PageHome(SharedTestMethods.Driver);
             pagePatientSearch.linkMainMenu.Click();
             Thread.Sleep(2000);
 

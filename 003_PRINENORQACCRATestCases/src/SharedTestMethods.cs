@@ -1,9 +1,14 @@
+using System;
 using System.Threading;
 using NUnit.Framework;
+using NUnit.Framework.Interfaces;
 using OpenQA.Selenium;
+using PRINENOR.QA.CCRA.TestCases;
 using PRINENOR.QA.CCRA.TestCases.Common;
 using PRINENOR.QA.CCRA.TestCases.Pages;
 using PRINENOR.QA.Common.UIFramework.Selenium;
+
+[assembly: CloseDriverAfterTest]
 
 namespace PRINENOR.QA.CCRA.TestCases
 {
@@ -21,22 +26,22 @@ namespace PRINENOR.QA.CCRA.TestCases
        
 
         /// <summary>
-        /// Logs in as the PRINENOR CC staff member and asserts that the user name and the referral
-        /// list heading are shown, so a failed login stops the test here.
+        /// Logs in as the PRINENOR CC staff member and asserts that the user name and the patient
+        /// search heading are shown, so a failed login stops the test here.
         /// </summary>
         public static void LoginAsVACCStaffMember()
         {
             NavigateToLoginPageAndLogin("ccst", "pass");
             var pageHome = new PageHome(Driver);
 
-            var pageReferralList = new PageReferralList(Driver);
             var pagePatientSearch = new PagePatientSearch(Driver);
             Assert.IsTrue(pageHome.userNameVACCStaffMember.Displayed);
-            Assert.IsTrue(pageReferralList.pageNameRefList.Displayed);
+            Assert.IsTrue(pagePatientSearch.pageNamePatientSearch.Displayed);
         }
 
         /// <summary>
-        /// Same check as the staff member login, but the header must show the supervisor user name.
+        /// Like the staff member login, but the header must show the supervisor user name and the
+        /// supervisor lands on the referral list.
         /// </summary>
         public static void LoginAsVASupervisor()
         {
@@ -96,7 +101,7 @@ namespace PRINENOR.QA.CCRA.TestCases
 
         /// <summary>
         /// Asserts that the logon button is back before closing the driver, so a logout that fails
-        /// leaves the browser open and the test fails.
+        /// fails the test; its browser is then closed after the test.
         /// </summary>
         public static void LogoutAndExit()
         {
@@ -164,6 +169,25 @@ namespace PRINENOR.QA.CCRA.TestCases
             pageReferralList.linkReferralAny.Click();
             Thread.Sleep(3000);
             Assert.IsTrue(pageReferralDetails.moduleReferralDetails.Displayed);
+        }
+    }
+
+    /// <summary>
+    /// Closes the browser that a test leaves open when it fails before its driver is closed; after
+    /// a test that closed it there is no current driver and nothing is done.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public class CloseDriverAfterTestAttribute : Attribute, ITestAction
+    {
+        public ActionTargets Targets => ActionTargets.Test;
+
+        public void BeforeTest(ITest test)
+        {
+        }
+
+        public void AfterTest(ITest test)
+        {
+            EnvironmentManager.Instance.CloseCurrentDriver();
         }
     }
 }

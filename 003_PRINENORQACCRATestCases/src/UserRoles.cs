@@ -22,6 +22,7 @@ namespace PRINENOR.QA.CCRA.TestCases
         {
             // Only this role also opens the main menu and the referral list before logging out.
             SharedTestMethods.LoginAsVACCStaffMember();
+            Assert.IsTrue(new Pages.PagePatientSearch(SharedTestMethods.Driver).userNameVASupervisor.Displayed);
             Pages.PageHome pageHome = new Pages.PageHome(SharedTestMethods.Driver);
             pageHome.linkMainMenu.Click();
             // The fixed pauses give the menu time to open before the next element is clicked.
@@ -64,6 +65,7 @@ namespace PRINENOR.QA.CCRA.TestCases
         public void LoginAndLogout_AsVACustomerService()
         {
             SharedTestMethods.LoginAsVACustomerService();
+            Assert.IsTrue(new Pages.PageHome(SharedTestMethods.Driver).userNameVACustomerService.Displayed);
             SharedTestMethods.LogoutAndExit();
         }
 

@@ -79,7 +79,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
         public IWebElement userNameVACCStaffMember { get; set; }
        
         //PRINENOR Customer Service
-        [FindsByAttribute(How = How.XPath, Using = "//span[contains(text(),'PRINENOR Customer Servicer')]")]
+        [FindsByAttribute(How = How.XPath, Using = "//span[contains(text(),'PRINENOR Customer Service')]")]
         public IWebElement userNameVACustomerService { get; set; }
 
         //PRINENOR CC Clinical Coordinator

@@ -41,10 +41,10 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
         /// The two same-surname entries are told apart only by the tc-shortcutkey-childof value of
         /// their cell, so row order on the page decides which is which.
         /// </summary>
-        [FindsBy(How = How.XPath, Using = "//td[tc-shortcutkey-childof='3']//span[contains(text(),'HSRMPATIENT')]")]
+        [FindsBy(How = How.XPath, Using = "//td[@tc-shortcutkey-childof='3']//span[contains(text(),'HSRMPATIENT')]")]
         public IWebElement patientWithSameLN_1 { get; set; }
 
-        [FindsBy(How = How.XPath, Using = "//td[tc-shortcutkey-childof='2']//span[contains(text(),'HSRMPATIENT')]")]
+        [FindsBy(How = How.XPath, Using = "//td[@tc-shortcutkey-childof='2']//span[contains(text(),'HSRMPATIENT')]")]
         public IWebElement patientWithSameLN_2 { get; set; }
 
 

@@ -29,11 +29,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
         [FindsBy(How = How.Id, Using = "PAPerson_Find_0-header-caption")]
         public IWebElement pageNamePatientSearch { get; set; }
 
-        /// <summary>
-        /// The :contains() pseudo-class is jQuery syntax rather than standard CSS, so a plain
-        /// browser CSS engine may reject this selector.
-        /// </summary>
-        [FindsBy(How = How.CssSelector, Using = "#tc_NavBar-misc-profileToggle span.ng-binding:contains('VA CC Staff Member')")]
+        [FindsBy(How = How.XPath, Using = "//*[@id='tc_NavBar-misc-profileToggle']//span[contains(@class,'ng-binding')][contains(text(),'PRINENOR CC Staff Member')]")]
         public IWebElement userNameVASupervisor { get; set; }
 
         [FindsBy(How = How.XPath, Using = "//span[contains(text(),'Patient Search')]")]

@@ -128,7 +128,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
 
         //input Clinically Indicated Date - 28 - valid date
         [FindsByAttribute(How = How.XPath,
-            Using = "//span[@id='PAWaitingList_Edit_0-item-WLTreatmentStartDate-tcDate-date-4-3-label'][contains(text(),'28')]")]
+            Using = "//span[starts-with(@id,'PAWaitingList_Edit_0-item-WLTreatmentStartDate-tcDate-date-')][text()='28']")]
         public IWebElement clinicallyIndicatedDate_ValidDate { get; set; }
 
 

@@ -33,7 +33,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages.VA.QA.CCRA.TestCases.Pages
 
         public IWebElement btnUpdate { get; set; }
 
-        [FindsBy(How = How.XPath, Using = "//*[input(text(),'Patient Prefers to be contacted via email')]")]
+        [FindsBy(How = How.XPath, Using = "//*[contains(text(),'Patient Prefers to be contacted via email')]")]
         public IWebElement inputContactNotesWithValue { get; set; }
 
         [FindsBy(How = How.Id, Using = "PAPerson_Edit_0-item-CTSEXDesc")]
