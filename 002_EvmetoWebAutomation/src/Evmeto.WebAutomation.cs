@@ -1187,19 +1187,16 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
                     
                 case "Frame":
                     object frame = Frame is PSObject psObject ? psObject.BaseObject : Frame;
-                    if (frame is int)
+                    if (frame is int index)
                     {
-                        var index = (int)frame;
                         webBrowser.SwitchToFrame(index);
                     }
-                    else if (frame is string)
+                    else if (frame is string name)
                     {
-                        var name = (string)frame;
                         webBrowser.SwitchToFrame(name);
                     }
-                    else if (frame is IWebElement)
+                    else if (frame is IWebElement element)
                     {
-                        var element = (IWebElement) frame;
                         webBrowser.SwitchToFrame(element);
                     }
                     else

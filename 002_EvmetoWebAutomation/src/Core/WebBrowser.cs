@@ -20,7 +20,7 @@ namespace Evmeto.WebAutomation.Core
     /// <summary>
     /// Class WebBrowser.
     /// </summary>
-    /// <seealso cref="Evmeto.WebAutomation.Core.IWebBrowser" />
+    /// <seealso cref="Evmeto.WebAutomation.IWebBrowser" />
     public sealed class WebBrowser : IWebBrowser, IDisposable, IWebSearchContext
     {
         #region Private members
@@ -762,8 +762,7 @@ namespace Evmeto.WebAutomation.Core
             {
                 // A lookup that finds nothing returns null to callers instead of throwing, after
                 // the implicit wait has elapsed.
-                var webElement = _webDriver.FindElement(method);
-                return CreateWebElement(webElement);
+                return CreateWebElement(_webDriver.FindElement(method));
             }
             catch (NoSuchElementException)
             {

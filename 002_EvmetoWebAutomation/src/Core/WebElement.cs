@@ -113,7 +113,7 @@ namespace Evmeto.WebAutomation.Core
 
         /// <summary>
         /// The browser check sits inside the try here, but WebBrowserClosedException is not a
-        /// WebDriverException unless its own type says so, so it still passes through unwrapped.
+        /// WebDriverException, so it still passes through unwrapped.
         /// </summary>
         public void Click()
         {
@@ -442,8 +442,7 @@ namespace Evmeto.WebAutomation.Core
         {
             try
             {
-                var inputElement = InternalElement.FindElement(method);
-                return CreateWebElement(inputElement);
+                return CreateWebElement(InternalElement.FindElement(method));
             }
             catch (NoSuchElementException)
             {

@@ -17,13 +17,13 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
         protected override void ProcessRecord()
         {
-            foreach (var element in InputObject)
+            foreach (var webBrowser in InputObject)
             {
-                element.CloseWebPage();
+                webBrowser.CloseWebPage();
 
                 if (PassThru)
                 {
-                    WriteObject(element);
+                    WriteObject(webBrowser);
                 }
             }
         }

@@ -19,17 +19,15 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
         protected override void ProcessRecord()
         {
-            foreach (var element in InputObject)
+            foreach (var webBrowser in InputObject)
             {
                 if (string.IsNullOrEmpty(Name))
                 {
-                    var cookies = element.ListCookies();
-
-                    WriteObject(cookies, true);
+                    WriteObject(webBrowser.ListCookies(), true);
                 }
                 else
                 {
-                    Cookie cookie = element.GetCookie(Name);
+                    Cookie cookie = webBrowser.GetCookie(Name);
                     if (cookie != null)
                     {
                         WriteObject(cookie);

@@ -15,15 +15,14 @@ namespace Evmeto.WebAutomation.Commands.WebBrowser
 
         protected override void ProcessRecord()
         {
-            foreach (var element in InputObject)
+            foreach (var webBrowser in InputObject)
             {
-                if (element == null)
+                if (webBrowser == null)
                 {
                     throw new ArgumentNullException("webBrowser");
                 }
 
-                string alertText = element.GetAlertText();
-                WriteObject(alertText);
+                WriteObject(webBrowser.GetAlertText());
             }
         }
     }

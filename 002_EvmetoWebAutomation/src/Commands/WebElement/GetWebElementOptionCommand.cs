@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Management.Automation;
 
 namespace Evmeto.WebAutomation.Commands.WebElement
@@ -26,9 +25,8 @@ namespace Evmeto.WebAutomation.Commands.WebElement
                     throw new ArgumentNullException("InputObject");
                 }
 
-                IEnumerable<IWebElement> selectedOptions = element.GetOptions();
                 // Enumerating the collection output makes each option a separate pipeline object.
-                WriteObject(selectedOptions, true);
+                WriteObject(element.GetOptions(), true);
             }
         }
     }

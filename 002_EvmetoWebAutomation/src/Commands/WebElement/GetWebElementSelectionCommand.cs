@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Management.Automation;
 
 namespace Evmeto.WebAutomation.Commands.WebElement
@@ -30,8 +29,7 @@ namespace Evmeto.WebAutomation.Commands.WebElement
         {
             if (All)
             {
-                IEnumerable<IWebElement> selectedOptions = webElement.GetSelectedOptions();
-                WriteObject(selectedOptions, true);
+                WriteObject(webElement.GetSelectedOptions(), true);
             }
             else
             {

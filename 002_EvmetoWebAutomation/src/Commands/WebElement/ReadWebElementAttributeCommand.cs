@@ -20,9 +20,7 @@ namespace Evmeto.WebAutomation.Commands.WebElement
         {
             foreach (var element in InputObject)
             {
-                string value = element.GetAttribute(Name);
-
-                WriteObject(value);
+                WriteObject(element.GetAttribute(Name));
             }
         }
     }

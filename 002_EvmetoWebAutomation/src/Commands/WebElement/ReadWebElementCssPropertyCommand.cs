@@ -20,8 +20,7 @@ namespace Evmeto.WebAutomation.Commands.WebElement
         {
             foreach (var element in InputObject)
             {
-                string value = element.GetCssValue(Name);
-                WriteObject(value);
+                WriteObject(element.GetCssValue(Name));
             }
         }
     }
