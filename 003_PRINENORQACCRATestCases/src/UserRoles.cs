@@ -22,7 +22,7 @@ namespace PRINENOR.QA.CCRA.TestCases
         {
             // Only this role also opens the main menu and the referral list before logging out.
             SharedTestMethods.LoginAsVACCStaffMember();
-            Assert.IsTrue(new Pages.PagePatientSearch(SharedTestMethods.Driver).userNameVASupervisor.Displayed);
+            Assert.IsTrue(new Pages.PagePatientSearch(SharedTestMethods.Driver).userNameVACCStaffMember.Displayed);
             Pages.PageHome pageHome = new Pages.PageHome(SharedTestMethods.Driver);
             pageHome.linkMainMenu.Click();
             // The fixed pauses give the menu time to open before the next element is clicked.

@@ -30,7 +30,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
         public IWebElement pageNamePatientSearch { get; set; }
 
         [FindsBy(How = How.XPath, Using = "//*[@id='tc_NavBar-misc-profileToggle']//span[contains(@class,'ng-binding')][contains(text(),'PRINENOR CC Staff Member')]")]
-        public IWebElement userNameVASupervisor { get; set; }
+        public IWebElement userNameVACCStaffMember { get; set; }
 
         [FindsBy(How = How.XPath, Using = "//span[contains(text(),'Patient Search')]")]
         public IWebElement moduleNamePatientSearch { get; set; }

@@ -295,8 +295,8 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages
         {
             clinicallyIndicatedDate_lookup.Click();
             Thread.Sleep(1000);
-            // The day cell is matched by grid position and the text "28", so it only works while
-            // that position shows day 28 in the displayed month.
+            // The day cell is matched by its text "28" among the calendar's day labels, so it is
+            // found in whichever month is displayed.
             clinicallyIndicatedDate_ValidDate.Click();
             Thread.Sleep(3000);
         }

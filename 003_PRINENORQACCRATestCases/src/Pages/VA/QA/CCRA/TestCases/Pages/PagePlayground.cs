@@ -49,7 +49,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages.VA.QA.CCRA.TestCases.Pages
 
                 // The comparison is exact and case-sensitive, so an empty or differently cased
                 // value gives false for both IsFemale and IsMale.
-                return genderText == "Female" ? true : false;
+                return genderText == "Female";
             }
         }
 
@@ -59,7 +59,7 @@ namespace PRINENOR.QA.CCRA.TestCases.Pages.VA.QA.CCRA.TestCases.Pages
             {
                 var genderText = inputGender.GetAttribute("value");
 
-                return genderText == "Male" ? true : false;
+                return genderText == "Male";
             }
         }
 
