@@ -212,7 +212,7 @@ namespace Evmeto.WebAutomation.Core
 
             try
             {
-                WebDriverExtensions.ExecuteJavaScript(_webDriver, script,
+                _webDriver.ExecuteJavaScript(script,
                     arguments?.Select(a => a is WebElement webElement ? webElement.InternalElement : a).ToArray());
             }
             catch (WebDriverException ex)
@@ -416,7 +416,7 @@ namespace Evmeto.WebAutomation.Core
             {
                 // The password becomes a plain managed string here because the driver API accepts
                 // only strings.
-                var password = StringMixins.ConvertToUnsecureString(credential.Password);
+                var password = credential.Password.ConvertToUnsecureString();
                 _webDriver.SwitchTo().Alert().SetAuthenticationCredentials(
                     credential.UserName, password);
             }
